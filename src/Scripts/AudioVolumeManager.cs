@@ -1,0 +1,50 @@
+using UnityEngine;
+public class AudioVolumeManager : MonoBehaviour
+{
+    public string itsPrefsKey;
+    public int itsDefaultPosition;
+
+    private int itsCurrentPosition;
+
+    void Awake()
+    {
+        if (0 < itsPrefsKey.Length)
+        {
+            itsCurrentPosition = Mathf.Clamp(PlayerPrefs.GetInt( itsPrefsKey, itsDefaultPosition), 0, 1000);
+        }
+        else
+        {
+            itsCurrentPosition = Mathf.Clamp(itsDefaultPosition, 0, 1000);
+        }
+        SetAudioVolume(itsCurrentPosition);
+    }
+
+    public void SetVolumePosition(int thePosition)
+    {
+        itsCurrentPosition = Mathf.Clamp(thePosition, 0,1000);
+        SetAudioVolume(itsCurrentPosition);
+    }
+
+    public int LinearToPosition(float theLinearPosition)
+    {
+        return Mathf.RoundToInt( Mathf.Log(theLinearPosition*100.0f+1,101)*1000.0f );
+    }
+
+    public int RefVolumePosition()
+    {
+        return itsCurrentPosition;
+    }
+
+    public void SavePrefs()
+    {
+        if (0 < itsPrefsKey.Length)
+        {
+            PlayerPrefs.SetInt(itsPrefsKey, itsCurrentPosition);
+        }
+    }
+    //--------------
+    private void SetAudioVolume(int thePosition)
+    {
+        AudioListener.volume = Mathf.Clamp01( ( Mathf.Pow(101, thePosition * 0.001f) - 1) / 100.0f);
+    }
+}
