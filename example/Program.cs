@@ -42,7 +42,7 @@ public static class Program
 		theMainCamera.AddComponent<Camera>().orthographicSize = 3;
 		theMainCamera.AddComponent<ScreenManagerCamera>();
 		var theScreenCamera = Make( "Screen Camera" , null , 0 , 0 );
-		theScreenCamera.AddComponent<Camera>().orthographicSize = 3;
+		theScreenCamera.AddComponent<Camera>();
 		theScreenCamera.AddComponent<ScreenManager>().itsStandardSize = new Vector2Int( 640 , 480 );
 
 		var theMaster = Make( "GameMaster" , null , 0 , 0 );
