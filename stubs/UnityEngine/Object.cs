@@ -60,7 +60,13 @@ namespace UnityEngine
 
 		public T GetComponent<T>()
 		{
-			return itsComponents.Where( theComponent => theComponent ).OfType<T>().FirstOrDefault();
+			return Components<T>().FirstOrDefault();
+		}
+
+		// the components of that type that are not destroyed, in the order they were added
+		internal IEnumerable<T> Components<T>()
+		{
+			return itsComponents.Where( theComponent => theComponent ).OfType<T>();
 		}
 
 		// the first active object of that name
@@ -86,7 +92,7 @@ namespace UnityEngine
 			var theFound = new List<T>();
 			if( includeInactive || gameObject.activeInHierarchy )
 			{
-				theFound.AddRange( gameObject.itsComponents.Where( theComponent => theComponent ).OfType<T>() );
+				theFound.AddRange( gameObject.Components<T>() );
 				foreach( var theChild in transform.itsChildren ) theFound.AddRange( theChild.GetComponentsInChildren<T>( includeInactive ) );
 			}
 			return theFound.ToArray();
@@ -94,7 +100,7 @@ namespace UnityEngine
 
 		public void SendMessage( string methodName , object value , SendMessageOptions options )
 		{
-			foreach( var theScript in gameObject.itsComponents.Where( theComponent => theComponent ).OfType<MonoBehaviour>().ToList() )
+			foreach( var theScript in gameObject.Components<MonoBehaviour>().ToList() )
 			{
 				var theMethod = theScript.GetType().GetMethod( methodName , BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic );
 				theMethod?.Invoke( theScript , theMethod.GetParameters().Length == 0 ? null : new[] { value } );

@@ -46,20 +46,23 @@ namespace UnityEngine
 					if( Call( theScript , "Start" ) is IEnumerator theBody ) Run( theScript , theBody );
 				}
 			}
-			foreach( var theScript in itsScripts.Where( theScript => theScript.itsStarted ).ToList() )
-			{
-				if( Runs( theScript ) ) Call( theScript , "Update" );
-			}
+			CallStarted( "Update" );
 			foreach( var theRoutine in itsRoutines.ToList() )
 			{
 				if( ! theRoutine.itsOwner || ! theRoutine.itsOwner.gameObject.activeInHierarchy ) itsRoutines.Remove( theRoutine );
 				else if( theRoutine.itsFrame < Time.frameCount && Ready( theRoutine ) && ! Step( theRoutine ) ) itsRoutines.Remove( theRoutine );
 			}
+			CallStarted( "LateUpdate" );
+			Time.frameCount++;
+		}
+
+		// Update or LateUpdate, for the started scripts that run
+		private static void CallStarted( string theName )
+		{
 			foreach( var theScript in itsScripts.Where( theScript => theScript.itsStarted ).ToList() )
 			{
-				if( Runs( theScript ) ) Call( theScript , "LateUpdate" );
+				if( Runs( theScript ) ) Call( theScript , theName );
 			}
-			Time.frameCount++;
 		}
 
 		internal static void Run( MonoBehaviour theOwner , IEnumerator theBody )
