@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 // The window size dialog and the screen fitting, run from the start program
@@ -61,5 +62,18 @@ public class WindowTests
 
 		Assert.Equal( "window 640x480" , GameRun.Run( "show" , "-screen-width 300 -screen-height 200" )[0] );
 		Assert.DoesNotContain( GameRun.Run( "show" , "-screen-width 320 -screen-height 240" ) , theLine => theLine.StartsWith( "window" ) );
+	}
+
+	[Fact]
+	public void CamerasMadeAgainOverASessionKeepRegistering()
+	{
+		for( int theRound = 0 ; theRound < 11 ; theRound++ )
+		{
+			var theCamera = new GameObject( "Camera" );
+			theCamera.AddComponent<Camera>();
+			theCamera.AddComponent<ScreenManagerCamera>();
+			Player.Frame();
+			Object.Destroy( theCamera );
+		}
 	}
 }

@@ -18,6 +18,8 @@ namespace UnityEngine
 		public static void Destroy( Object theObject )
 		{
 			theObject.itsDestroyed = true;
+			if( theObject is GameObject theGameObject ) theGameObject.itsComponents.ForEach( Destroy );
+			if( theObject is MonoBehaviour theScript && theScript.itsAwoken ) Player.Call( theScript , "OnDestroy" );
 		}
 	}
 

@@ -96,7 +96,7 @@ namespace UnityEngine
 			return theScript && theScript.enabled && theScript.gameObject.activeInHierarchy;
 		}
 
-		private static object Call( MonoBehaviour theScript , string theName )
+		internal static object Call( MonoBehaviour theScript , string theName )
 		{
 			var theMethod = theScript.GetType().GetMethod( theName , BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic , Type.EmptyTypes );
 			return theMethod?.Invoke( theScript , null );

@@ -18,6 +18,13 @@ public class ScreenManagerCamera : MonoBehaviour
         itsCameraRect = itsCamera.rect;
         itsBaseRect = itsCameraRect;
     }
+    private void OnDestroy()
+    {
+        int theIndex = System.Array.IndexOf(itsInstances, this);
+        itsInstanceCount--;
+        itsInstances[theIndex] = itsInstances[itsInstanceCount];
+        itsInstances[itsInstanceCount] = null;
+    }
 
 
     // Start is called before the first frame update
