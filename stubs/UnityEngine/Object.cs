@@ -17,6 +17,7 @@ namespace UnityEngine
 
 		public static void Destroy( Object theObject )
 		{
+			if( theObject.itsDestroyed ) return;
 			theObject.itsDestroyed = true;
 			if( theObject is GameObject theGameObject ) theGameObject.itsComponents.ForEach( Destroy );
 			if( theObject is MonoBehaviour theScript && theScript.itsAwoken ) Player.Call( theScript , "OnDestroy" );
