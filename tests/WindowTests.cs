@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The window size dialog and the screen fitting, run from the start program
+// The window size dialog and the screen fitting, run from the start program; the cameras' list in-process
 public class WindowTests
 {
 	[Fact]
