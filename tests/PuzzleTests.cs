@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-// The opening and the board's jobs, run from the start program
+// The opening, the pushes, Start, Stop (with Shift too) and Quit, run from the start program
 public class PuzzleTests
 {
 	private static readonly string[] itsControls = { "PushButton1" , "PushButton2" , "PushButton3" , "StartButton" , "StopButton" };
